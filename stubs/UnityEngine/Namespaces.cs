@@ -1,12 +1,19 @@
 // Stand-in for UnityEngine.SceneManagement, UnityEngine.UI, UnityEngine.Events and the namespaces the
 // scripts only import (not the engine). A scene load happens at the end of the frame.
 using System;
+using System.Linq;
 
 namespace UnityEngine.SceneManagement
 {
     public struct Scene
     {
         public string name { get; internal set; }
+
+        /// <summary>Host: every root object, kept ones included.</summary>
+        public GameObject[] GetRootGameObjects()
+        {
+            return Engine.objects.Where(o => o.transform.parent == null).ToArray();
+        }
     }
 
     public enum LoadSceneMode

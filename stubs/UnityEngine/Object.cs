@@ -119,6 +119,12 @@ namespace UnityEngine
             return components.OfType<T>().FirstOrDefault();
         }
 
+        /// <summary>Host: the first active object of that name.</summary>
+        public static GameObject Find(string name)
+        {
+            return Engine.objects.FirstOrDefault(o => o.activeInHierarchy && o.name == name);
+        }
+
         public static GameObject[] FindGameObjectsWithTag(string tag)
         {
             return Engine.objects.Where(o => o.activeInHierarchy && o.tag == tag).ToArray();
