@@ -382,7 +382,8 @@ public static class Host
         won.x50 = Label("BonusOffer", bonus.transform);
         panels._btnX2Coin = Button("x2Coin", bonus.transform, won.x2Coin);
         Button("Share", win.transform, won._share);
-        won._nextButton = Button("Next", win.transform, () => { });
+        won._nextButton = Button("Next", win.transform, won._nextLevel);
+        manager._pnlWin = win;
         BuildSampleLevel();
     }
 

@@ -6,6 +6,7 @@ public class GamePlayManager : MonoBehaviour {
     public GameObject _showTime;
     public GameObject _txtLevel;
     public GameObject _txtTimeBest;
+    public GameObject _pnlWin;
     /// <summary>
     /// Static so the win panel can read the star count after this object sets it.
     /// </summary>
@@ -30,6 +31,7 @@ public class GamePlayManager : MonoBehaviour {
         _setStar = 0;
         Func._instance.CountLine = 0;
         Func._instance.Time = 0;
+        Func._instance.IsWin = false;
         _showQuest(quest);
         UILabel timeShow = _showTime.GetComponent<UILabel>();
         _setTime();
@@ -54,6 +56,12 @@ public class GamePlayManager : MonoBehaviour {
     }
     void FixedUpdate()
     {
+        // The first time the level is seen won, the stars are set and the win panel opens.
+        if (Func._instance.IsWin && !_pnlWin.activeSelf)
+        {
+            _setStarWin();
+            _pnlWin.SetActive(true);
+        }
         // Countdown runs only after IsCheck is set and stops once the level is won.
         if (!Func._instance.IsWin && Func._instance.IsCheck)
         {

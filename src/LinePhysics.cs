@@ -488,6 +488,8 @@ public class LinePhysics : MonoBehaviour {
         // Forces _addPolygonCollider to fetch or create the polygon and composite colliders on
         // this new object.
         _isPolySet = true;
+        // The level's countdown starts with the first stroke.
+        Func._instance.IsCheck = true;
         _minCam._minCamActive();
         if (_choicePen == 0 || _choicePen == 3)
         {

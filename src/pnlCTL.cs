@@ -14,9 +14,8 @@ public class pnlCTL : MonoBehaviour {
     bool _isWatchingADs;
     bool _isWatchingLink;
     void Update() {
-        // GetKey fires every frame while held, so each branch must leave NowPnlShow empty to avoid
-        // repeating.
-        if (Input.GetKey(KeyCode.Escape)) {
+        // GetKeyDown fires once a press, so a held key closes the open panel without leaving the level.
+        if (Input.GetKeyDown(KeyCode.Escape)) {
             if (Func._instance.NowPnlShow == "Ads") {
                 _pnlBG.SetActive(false);
                 TweenPosition _tp = _pnlADs.GetComponent<TweenPosition>();

@@ -118,14 +118,22 @@ public class pnlWinCTL : MonoBehaviour {
         ExecuteOnMainThread.Enqueue(() =>
         {
           _coin = Func._instance.CoinAfterGame;
-          // Adds half again, so 20 becomes 30, and then the whole 30 is added to the balance on
-          // top of the 20 already paid.
+          // Adds half again, so 20 becomes 30; Start already paid the 20, so only the 10 is paid.
           Func._instance.CoinAfterGame += _coin/2;
           _coinAFterGame.text = Func._instance.CoinAfterGame.ToString();
-          Func._instance.Coin += Func._instance.CoinAfterGame;
+          Func._instance.Coin += _coin/2;
           Func._instance._buttonSound();
           x50.gameObject.transform.parent.gameObject.SetActive(false);
         });
+    }
+
+    /// <summary>
+    /// Goes on to the next level the way a level button opens one.
+    /// </summary>
+    public void _nextLevel() {
+        Func._instance.LevelSelect += 1;
+        AutoFade.LoadLevel("GamePlay", 0.25f, 0, Color.clear);
+        Func._instance._buttonSound();
     }
 
     public void _share() {
