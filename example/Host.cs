@@ -15,10 +15,12 @@ public static class Host
 {
     static readonly Dictionary<GameObject, Action> _buttons = new Dictionary<GameObject, Action>();
 
-    /// <summary>A fresh run that loads the scene and shows its first frame.</summary>
-    public static void Start(string scene)
+    /// <summary>A fresh run that loads the scene and shows its first frame; setup, if given, sets what
+    /// the device has saved before that.</summary>
+    public static void Start(string scene, Action setup = null)
     {
         Engine.Reset();
+        setup?.Invoke();
         SceneManager.sceneLoaded += (s, mode) => Build(s.name);
         SceneManager.LoadScene(scene);
         Engine.Frame();
