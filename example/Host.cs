@@ -323,7 +323,7 @@ public static class Host
     {
         MainCamera();
         Transform prefabs = Make("Prefabs", null, 0, 0, false).transform;
-        Resources.Register("Hint/Hint1", Sprite("Hint1", prefabs, "hint1"));
+        Resources.Register("Hint/Hint1", Make("Hint1", prefabs));
 
         MiniCam mini = Make("MiniCam").AddComponent<MiniCam>();
         Make("MiniCamView", mini.transform, 0, 0, false);
