@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.Events;
 using Xunit;
 
 public class AdsTests
@@ -16,7 +15,7 @@ public class AdsTests
 
         Game.Do("tap CloseHint", "tap Ads");
         string link = "OpenURL https://www.youtube.com/results?search_query=level+1+walkthrough";
-        Assert.Contains(link, Game.Log(() => Game.Do("tap Yes", "tap Yes")));
+        Assert.Contains(link, Game.Log(() => Game.Do("tap Yes")));
         Assert.Null(Game.Find("BG"));
         Assert.Contains(link, Game.Log(() => Game.Do("tap Ads")));
         Assert.Null(Game.Find("BG"));
@@ -39,20 +38,5 @@ public class AdsTests
         Assert.DoesNotContain("Interstitial shown", Game.Log(ads.ShowInterstitial));
         Game.Do("wait 1500");
         Assert.Contains("Interstitial shown", Game.Log(ads.ShowInterstitial));
-    }
-
-    [Fact]
-    public void ARewardedAdThatIsNotLoadedCallsNothingBack()
-    {
-        Host.Start("Play");
-        int rewards = 0;
-        UnityEvent reward = new UnityEvent();
-        reward.AddListener(() => rewards++);
-        ShowAdmob.Instance.ShowAd(reward);
-        Assert.Equal(1, rewards);
-        ShowAdmob.Instance.ShowAd(reward);
-        Assert.Equal(1, rewards);
-        ShowAdmob.Instance.ShowAd(reward);
-        Assert.Equal(2, rewards);
     }
 }

@@ -104,14 +104,14 @@ namespace GoogleMobileAds.Api
             return _loaded;
         }
 
-        /// <summary>Plays the ad to its end and rewards it; the ad is used up after.</summary>
+        /// <summary>Plays the ad to its end and rewards it; the ad is used up as it opens.</summary>
         public void Show()
         {
+            _loaded = false;
             OnAdOpening?.Invoke(this, EventArgs.Empty);
             OnAdStarted?.Invoke(this, EventArgs.Empty);
             OnAdRewarded?.Invoke(this, new Reward());
             OnAdClosed?.Invoke(this, EventArgs.Empty);
-            _loaded = false;
         }
     }
 
