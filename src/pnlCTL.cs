@@ -156,6 +156,7 @@ public class pnlCTL : MonoBehaviour {
         _pnlBG.SetActive(false);
         TweenPosition _tp = _pnlHint.GetComponent<TweenPosition>();
         _tp.ResetToBeginning();
+        Func._instance.NowPnlShow = string.Empty;
         _Line.GetComponent<LinePhysics>().enabled = true;
         TweenPosition _txp = _LineHint.GetComponent<TweenPosition>();
         _txp.ResetToBeginning();
@@ -191,6 +192,7 @@ public class pnlCTL : MonoBehaviour {
             _tpStore.ResetToBeginning();
 
         }
+        Func._instance.NowPnlShow = string.Empty;
         _Line.GetComponent<LinePhysics>().enabled = true;
         Func._instance._buttonSound();
     }
@@ -212,6 +214,7 @@ public class pnlCTL : MonoBehaviour {
         _pnlBG.SetActive(false);
         TweenPosition _tp = _pnlStore.GetComponent<TweenPosition>();
         _tp.ResetToBeginning();
+        Func._instance.NowPnlShow = string.Empty;
         _Line.GetComponent<LinePhysics>().enabled = true;
         if (Func._instance.CountLine == 0) {
             Time.timeScale = 0f;

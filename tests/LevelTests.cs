@@ -131,4 +131,12 @@ public class LevelTests
         Game.Do("key Escape", "wait 20");
         Assert.Equal("StageManager", Game.Scene);
     }
+
+    [Fact]
+    public void AfterAPanelIsClosedByItsButtonOneBackKeyLeavesTheLevel()
+    {
+        Game.OpenLevel(1);
+        Game.Do("tap Store", "wait 60", "tap CloseStore", "key Escape", "wait 20");
+        Assert.Equal("StageManager", Game.Scene);
+    }
 }
