@@ -165,6 +165,8 @@ public static class Host
         if (go.GetComponent<UILine>() != null) parts.Add("line of " + go.GetComponent<UILine>().numPositions + " points");
         if (go.GetComponent<LineRenderer>() != null) parts.Add("line of " + go.GetComponent<LineRenderer>().positionCount + " points");
         if (go.GetComponent<Rigidbody2D>() != null) parts.Add("mass " + go.GetComponent<Rigidbody2D>().mass.ToString("0.###") + " velocity " + go.GetComponent<Rigidbody2D>().velocity);
+        if (go.GetComponent<TweenPosition>() != null) parts.Add("at " + go.transform.localPosition);
+        if (go.GetComponent<AudioSource>() != null) parts.Add("music " + go.GetComponent<AudioSource>().clip.name + (go.GetComponent<AudioSource>().isPlaying ? " playing" : " off"));
         if (go.GetComponent<UIGrid>() != null)
         {
             float centre = go.transform.parent.position.x + go.transform.parent.GetComponent<UIPanel>().clipOffset.x;
