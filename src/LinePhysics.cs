@@ -96,7 +96,7 @@ public class LinePhysics : MonoBehaviour {
 	        }
 			_lineList.Clear();
             
-            if (_isColliderOverlapPoint(screenWP, _unDraw))
+            if (_isColliderOverlapPoint(transform.TransformPoint(screenWP), _unDraw))
             {
                 _isStartPos = false;
             }
@@ -509,10 +509,10 @@ public class LinePhysics : MonoBehaviour {
             coll.radius = _lineInstance.LineThickness / 2f;
             coll.offset = posi[0];
             _minCam._minCamMove(posi[0]);
-            // One extra position is appended and set to posi[0], so even a single input point
-            // produces two positions and a zero-length segment.
+            // One extra position is appended and set to the last input point, so even a single input
+            // point produces two positions and a zero-length segment.
             _line.numPositions++;
-            _line.SetPosition(_line.numPositions - 1, posi[0]);
+            _line.SetPosition(_line.numPositions - 1, posi[posi.Length - 1]);
 
             _endCircleCollider.radius = _lineInstance.LineThickness / 2f;
             _endCircleCollider.offset = posi[posi.Length - 1];
@@ -547,7 +547,7 @@ public class LinePhysics : MonoBehaviour {
             _lineRen = Instantiate(_lineRenderInstance);
             _lineRen.name = "Line";
             _lineRen.transform.SetParent(transform);
-            _lineRen.transform.localPosition = new Vector3(_lineRen.transform.position.x, _lineRen.transform.position.y, 0);
+            _lineRen.transform.localPosition = new Vector3(_lineRen.transform.localPosition.x, _lineRen.transform.localPosition.y, 0);
             _lineRen.gameObject.SetActive(true);
             _lineRen.positionCount = posi.Length;
             _lineRen.gameObject.tag = "Line";
@@ -569,9 +569,9 @@ public class LinePhysics : MonoBehaviour {
                 _lineRen.SetPosition(i, posi[i]);
             }
 
-            // The LineRenderer always starts with two positions, the second at posi[0].
+            // The LineRenderer always starts with two positions, the second at the last input point.
             _lineRen.positionCount = 2;
-	        _lineRen.SetPosition(_lineRen.positionCount - 1, posi[0]);
+	        _lineRen.SetPosition(_lineRen.positionCount - 1, posi[posi.Length - 1]);
         }
 
         if (_choicePen == 2)
@@ -601,7 +601,7 @@ public class LinePhysics : MonoBehaviour {
             }
 
             _line.numPositions++;
-            _line.SetPosition(_line.numPositions - 1, posi[0]);
+            _line.SetPosition(_line.numPositions - 1, posi[posi.Length - 1]);
             _imgStart = Instantiate(_pen[1]);
             _imgStart.transform.SetParent(_line.transform);
             _imgStart.transform.localPosition = _line.GetPosition(0);
@@ -685,7 +685,7 @@ public class LinePhysics : MonoBehaviour {
                 rb.drag = 0.6f;
                 rb.angularDrag = 0.05f;
                 rb.gravityScale = 1f;
-                _line.transform.localPosition = new Vector3(_line.transform.localPosition.x, _line.transform.position.y, 0);
+                _line.transform.localPosition = new Vector3(_line.transform.localPosition.x, _line.transform.localPosition.y, 0);
                 float length = _getLineLength();
                 // Zero length means every position coincides, so no outline is built and a fixed
                 // mass is used instead. Thickness 10 gives 5 * 0.1 = 0.5.
@@ -726,7 +726,7 @@ public class LinePhysics : MonoBehaviour {
                 rb.drag = 0.4f;
                 rb.angularDrag = 0.05f;
                 rb.gravityScale = 1f;
-                _lineRen.transform.localPosition = new Vector3(_lineRen.transform.localPosition.x, _lineRen.transform.position.y, 0);
+                _lineRen.transform.localPosition = new Vector3(_lineRen.transform.localPosition.x, _lineRen.transform.localPosition.y, 0);
                 float length = _getLineLength();
                 if (length != 0)
                 {
@@ -763,7 +763,7 @@ public class LinePhysics : MonoBehaviour {
 		        rb.drag = 1f;
 		        rb.angularDrag = 0.05f;
 		        rb.gravityScale = 1f;
-		        _line.transform.localPosition = new Vector3(_line.transform.localPosition.x, _line.transform.position.y, 0);
+		        _line.transform.localPosition = new Vector3(_line.transform.localPosition.x, _line.transform.localPosition.y, 0);
 		        float length = _getLineLength();
 		        if (length != 0)
 		        {
@@ -830,7 +830,7 @@ public class LinePhysics : MonoBehaviour {
 		        rb.drag = 1f;
 		        rb.angularDrag = 0.05f;
 		        rb.gravityScale = 1f;
-		        _line.transform.localPosition = new Vector3(_line.transform.localPosition.x, _line.transform.position.y,
+		        _line.transform.localPosition = new Vector3(_line.transform.localPosition.x, _line.transform.localPosition.y,
 			        0);
 		        float length = _getLineLength();
 		        if (length != 0)
@@ -843,6 +843,7 @@ public class LinePhysics : MonoBehaviour {
 			        rb.mass = (_line.LineThickness / 2f) * 0.1f;
 		        }
 
+		        _isXoay = false;
 		        Func._instance.CountLine += 1;
 		        _lineShow.text = Func._instance.CountLine.ToString();
 		        Time.timeScale = 1;

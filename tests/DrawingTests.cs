@@ -77,6 +77,29 @@ public class DrawingTests
     }
 
     [Fact]
+    public void AStrokeIsCheckedAndReleasedWhereTheDrawingObjectStands()
+    {
+        foreach (int pen in new[] { 0, 1 })
+        {
+            Game.OpenLevel(1, () => PlayerPrefs.SetInt("Pen", pen));
+            Game.Do("move Lines 0 100", "drag 440 560 640 560 640 460");
+            Assert.Null(Game.Find("Line"));
+            Game.DrawLine();
+            Assert.Equal(Vector3.zero, Game.Find("Line").transform.localPosition);
+        }
+    }
+
+    [Fact]
+    public void AStrokeStartedAgainstAnObstacleEndsAtThePointer()
+    {
+        Game.OpenLevel(1);
+        Game.Do("drag 840 510 940 510");
+        Assert.Equal(3, Line.numPositions);
+        Assert.Equal(new Vector2(300, 150), Line.GetPosition(2));
+        Assert.Equal(0.472f, Game.Find<Rigidbody2D>("Line").mass, 3);
+    }
+
+    [Fact]
     public void TheEndStopsShortOfAnObstacle()
     {
         Game.OpenLevel(1);
