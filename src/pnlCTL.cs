@@ -29,6 +29,7 @@ public class pnlCTL : MonoBehaviour {
                     Time.timeScale = 1f;
                 }
                 Func._instance.NowPnlShow = string.Empty;
+                _Line.GetComponent<LinePhysics>().enabled = true;
             }
             else if (Func._instance.NowPnlShow == "Hint") {
                 _pnlBG.SetActive(false);
@@ -43,6 +44,7 @@ public class pnlCTL : MonoBehaviour {
                     Time.timeScale = 1f;
                 }
                 Func._instance.NowPnlShow = string.Empty;
+                _Line.GetComponent<LinePhysics>().enabled = true;
             }
             else if (Func._instance.NowPnlShow == "Shop") {
                 _pnlBG.SetActive(false);
@@ -55,6 +57,7 @@ public class pnlCTL : MonoBehaviour {
                     Time.timeScale = 1f;
                 }
                 Func._instance.NowPnlShow = string.Empty;
+                _Line.GetComponent<LinePhysics>().enabled = true;
             }
             else {
                 // With no panel open, Escape leaves the level for the stage screen.

@@ -123,10 +123,12 @@ public class LevelTests
             Assert.Equal("GamePlay", Game.Scene);
             Assert.Equal("", Func._instance.NowPnlShow);
             Assert.Null(Game.Find("BG"));
+            Assert.True(Game.Find<LinePhysics>("Lines").enabled);
         }
         Game.Do("tap Ads", "tap Yes", "wait 60", "key Escape", "wait 20");
         Assert.Equal("GamePlay", Game.Scene);
         Assert.Equal(new Vector3(1529, 0), Game.Find("HintPanel").transform.localPosition);
+        Assert.True(Game.Find<LinePhysics>("Lines").enabled);
 
         Game.Do("key Escape", "wait 20");
         Assert.Equal("StageManager", Game.Scene);
