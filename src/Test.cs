@@ -20,11 +20,12 @@ public class Test : MonoBehaviour
     {
         if (_coli != null)
         {
-            // A scale at or below 1 means the platform sits low enough to fire; a new push
-            // coroutine starts on every frame this holds.
+            // A scale at or below 1 means the platform sits low enough to fire; it fires once a
+            // contact.
             if (_body.localScale.y <= 1f)
             {
                 StartCoroutine(_push(_rigi, Vector3.up, 4, null, 0));
+                _coli = null;
             }
         }
         _setSpring();
@@ -48,9 +49,9 @@ public class Test : MonoBehaviour
     public IEnumerator _push(Rigidbody2D _r, Vector3 dir, int count, GameObject destroys, float time)
     {
         yield return new WaitForSeconds(time);
+        int x = 500;
         for (int i = 0; i < count; i++)
         {
-            int x = 500;
             // Unity's null check also catches a body destroyed mid-push.
             if (_r == null)
             {
