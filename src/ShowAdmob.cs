@@ -99,6 +99,10 @@ public class ShowAdmob : MonoBehaviour
     }
     public void RequestInterstitial()
     {
+        if (this.interstitial != null)
+        {
+            this.interstitial.Destroy();
+        }
         if (GlobalVariable.mediationadmob)
         {
             this.interstitial = new InterstitialAd(GlobalVariable.mediationinteradmob);

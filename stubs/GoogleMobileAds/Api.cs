@@ -77,6 +77,12 @@ namespace GoogleMobileAds.Api
             Debug.Log("Interstitial shown: " + _unit);
             _loaded = false;
         }
+
+        public void Destroy()
+        {
+            Debug.Log("Interstitial destroyed: " + _unit);
+            _loaded = false;
+        }
     }
 
     public class RewardBasedVideoAd
