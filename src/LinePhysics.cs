@@ -140,20 +140,20 @@ public class LinePhysics : MonoBehaviour {
                 {
                     // The probe radius is a quarter of the thickness plus a ninth of that. For
                     // thickness 10 this is 2.5 + 0.278 = 2.78.
-                    float raduis = _lineInstance.LineThickness / 4f;
-                    raduis += raduis / 9f;
+                    float radius = _lineInstance.LineThickness / 4f;
+                    radius += radius / 9f;
                     // A stroke may only start where the probe circle touches nothing outside
                     // _ignoreTags. While it is blocked, the start point follows the pointer (see
                     // the else branch).
-                    if (!_isOverlapCollider(mW, raduis, _ignoreTags))
+                    if (!_isOverlapCollider(mW, radius, _ignoreTags))
                     {
                         // If the remembered start point was inside an obstacle, cast back toward
                         // it and begin the stroke at the contact centroid, so the line starts
                         // flush against the surface instead of inside it.
-                        if (_isOverlapCollider(transform.TransformPoint(_startPos), raduis, _ignoreTags))
+                        if (_isOverlapCollider(transform.TransformPoint(_startPos), radius, _ignoreTags))
                         {
                             RaycastHit2D hit2D =
-                                circleCast(mW, raduis, transform.TransformPoint(
+                                circleCast(mW, radius, transform.TransformPoint(
                                     _startPos), _ignoreTags);
                             if (hit2D.transform != null)
                             {
@@ -198,14 +198,14 @@ public class LinePhysics : MonoBehaviour {
             {
                 // LineRenderer pen: the probe radius is half the width multiplier plus a ninth of
                 // that.
-                float raduis = _lineRenderInstance.widthMultiplier / 2f;
-                raduis += raduis / 9f;
-                if (!_isOverlapCollider(mW, raduis, _ignoreTags))
+                float radius = _lineRenderInstance.widthMultiplier / 2f;
+                radius += radius / 9f;
+                if (!_isOverlapCollider(mW, radius, _ignoreTags))
                 {
-                    if (_isOverlapCollider(transform.TransformPoint(_startPos), raduis, _ignoreTags))
+                    if (_isOverlapCollider(transform.TransformPoint(_startPos), radius, _ignoreTags))
                     {
                         RaycastHit2D hit2D =
-                            circleCast(mW, raduis, transform.TransformPoint(
+                            circleCast(mW, radius, transform.TransformPoint(
                                 _startPos), _ignoreTags);
                         if (hit2D.transform != null)
                         {
@@ -264,14 +264,13 @@ public class LinePhysics : MonoBehaviour {
             // Minimum step between points: 5 units for direct pointer input, 0.1 for the recursive
             // slide call, so a slide can add short segments.
             var s = check ? 5f : 0.1f;
-            Vector2 au = posi;
-            Vector2 vector = au - _endCircleCollider.offset;
-	        if (vector.magnitude >= s && au != _startPos)
+            Vector2 vector = posi - _endCircleCollider.offset;
+	        if (vector.magnitude >= s && posi != _startPos)
             {
-                _minCam._minCamMove(au);
+                _minCam._minCamMove(posi);
 	            _line.numPositions++;                                                                                             
-                _line.SetPosition(_line.numPositions - 1, au);
-                _endCircleCollider.offset = au;
+                _line.SetPosition(_line.numPositions - 1, posi);
+                _endCircleCollider.offset = posi;
                 // xoay luoi rua
                 if (_line.numPositions > 1 && _imgStart != null && _imgEnd != null)
                 {
@@ -304,7 +303,7 @@ public class LinePhysics : MonoBehaviour {
                     }
                     if (_imgEnd != null)
                     {
-                        _imgEnd.transform.localPosition = au;
+                        _imgEnd.transform.localPosition = posi;
                     }
 
                 }
@@ -352,7 +351,7 @@ public class LinePhysics : MonoBehaviour {
                     float tiep = toPosi.magnitude * Mathf.Cos(ha * Mathf.Deg2Rad);
                     // The slide keeps its sign but is capped at 5 units. For example, a tangential
                     // part of -12 becomes -5.
-                    tiep = _getStart(tiep) * Mathf.Min(5f, Mathf.Abs(tiep));
+                    tiep = _getSign(tiep) * Mathf.Min(5f, Mathf.Abs(tiep));
                     // Rotating the normal by -90° gives the tangent direction that the signed
                     // distance is measured along.
                     Vector2 tiepPhuyno = Quaternion.Euler(0, 0, -90f) * hit2D.normal;
@@ -382,14 +381,13 @@ public class LinePhysics : MonoBehaviour {
         if (hit2D.transform == null)
         {
             var s = check ? 5f : 0.1f;
-            Vector2 au = posi;
-            Vector2 vector = au - _endCircleCollider.offset;
+            Vector2 vector = posi - _endCircleCollider.offset;
             if (vector.magnitude >= s)
             {
-                _minCam._minCamMove(au);
+                _minCam._minCamMove(posi);
                 _lineRen.positionCount++;
-                _lineRen.SetPosition(_lineRen.positionCount - 1, au);
-                _endCircleCollider.offset = au;
+                _lineRen.SetPosition(_lineRen.positionCount - 1, posi);
+                _endCircleCollider.offset = posi;
                 _addPolygonCollider();
 
                 isDraw = true;
@@ -425,7 +423,7 @@ public class LinePhysics : MonoBehaviour {
                 if (Mathf.Abs(ha) <= 180f)
                 {
                     float tiep = toPosi.magnitude * Mathf.Cos(ha * Mathf.Deg2Rad);
-                    tiep = _getStart(tiep) * Mathf.Min(5f, Mathf.Abs(tiep));
+                    tiep = _getSign(tiep) * Mathf.Min(5f, Mathf.Abs(tiep));
                     Vector2 tiepPhuyno = Quaternion.Euler(0, 0, -90f) * hit2D.normal;
                     Vector2 tiepPhuPos2 = pos2 + tiepPhuyno.normalized * tiep;
                     bool isDra = _drawLine1(transform.InverseTransformPoint(tiepPhuPos2), false);
@@ -438,7 +436,7 @@ public class LinePhysics : MonoBehaviour {
         }
         return isDraw;
     }
-    private int _getStart(float p)
+    private int _getSign(float p)
     {
         return p >= 0 ? 1 : -1;
     }
@@ -454,7 +452,7 @@ public class LinePhysics : MonoBehaviour {
 
         foreach (RaycastHit2D hit in hits)
         {
-            if (!_isExit(hit.collider.transform.tag, ignoreTags))
+            if (!_isExist(hit.collider.transform.tag, ignoreTags))
             {
                 return hit;
             }
@@ -474,7 +472,7 @@ public class LinePhysics : MonoBehaviour {
         int i = 0;
         for (; i < num; i++)
         {
-            if (!_isExit(hits[i].collider.transform.tag, tags))
+            if (!_isExist(hits[i].collider.transform.tag, tags))
                 return hits[i];
         }
         return new RaycastHit2D();
@@ -501,9 +499,9 @@ public class LinePhysics : MonoBehaviour {
             _line.gameObject.tag = "Line";
             _line.transform.localScale = Vector2.one;
             _line.gameObject.AddComponent<Rigidbody2D>();
-            Rigidbody2D rbBackground = _line.gameObject.GetComponent<Rigidbody2D>();
-            rbBackground.sharedMaterial = _linePhysic;
-            rbBackground.isKinematic = true;
+            Rigidbody2D rb = _line.gameObject.GetComponent<Rigidbody2D>();
+            rb.sharedMaterial = _linePhysic;
+            rb.isKinematic = true;
             CircleCollider2D coll = _line.gameObject.AddComponent<CircleCollider2D>();
             _endCircleCollider = _line.gameObject.AddComponent<CircleCollider2D>();
             coll.radius = _lineInstance.LineThickness / 2f;
@@ -553,9 +551,9 @@ public class LinePhysics : MonoBehaviour {
             _lineRen.gameObject.tag = "Line";
             _lineRen.transform.localScale = Vector2.one;
             _lineRen.gameObject.AddComponent<Rigidbody2D>();
-            Rigidbody2D rbBackground = _lineRen.gameObject.GetComponent<Rigidbody2D>();
-            rbBackground.sharedMaterial = _linePhysic;
-            rbBackground.isKinematic = true;
+            Rigidbody2D rb = _lineRen.gameObject.GetComponent<Rigidbody2D>();
+            rb.sharedMaterial = _linePhysic;
+            rb.isKinematic = true;
             CircleCollider2D coll = _lineRen.gameObject.AddComponent<CircleCollider2D>();
             _endCircleCollider = _lineRen.gameObject.AddComponent<CircleCollider2D>();
             coll.radius = _lineRen.widthMultiplier * 1.8f / 2f;
@@ -584,9 +582,9 @@ public class LinePhysics : MonoBehaviour {
             _line.gameObject.tag = "Line";
             _line.transform.localScale = Vector2.one;
             _line.gameObject.AddComponent<Rigidbody2D>();
-            Rigidbody2D rbBackground = _line.gameObject.GetComponent<Rigidbody2D>();
-            rbBackground.sharedMaterial = _linePhysic;
-            rbBackground.isKinematic = true;
+            Rigidbody2D rb = _line.gameObject.GetComponent<Rigidbody2D>();
+            rb.sharedMaterial = _linePhysic;
+            rb.isKinematic = true;
             CircleCollider2D coll = _line.gameObject.AddComponent<CircleCollider2D>();
             _endCircleCollider = _line.gameObject.AddComponent<CircleCollider2D>();
             coll.radius = _lineInstance.LineThickness / 2f;
@@ -622,7 +620,7 @@ public class LinePhysics : MonoBehaviour {
         var cs = Physics2D.OverlapPointAll(worldPos);
         foreach (Collider2D c in cs)
         {
-            if (_isExit(c.transform.tag, tags))
+            if (_isExist(c.transform.tag, tags))
                 return true;
         }
         return false;
@@ -636,7 +634,7 @@ public class LinePhysics : MonoBehaviour {
         var rays = Physics2D.CircleCastAll(mouseP, radius, new Vector2(0, 1), 0.00001f);
         foreach (var r in rays)
         {
-            if (!_isExit(r.collider.transform.tag, tags))
+            if (!_isExist(r.collider.transform.tag, tags))
                 return true;
         }
         return false;
@@ -644,7 +642,7 @@ public class LinePhysics : MonoBehaviour {
     /// <summary>
     /// Plain tag membership test. A null array would throw.
     /// </summary>
-    private bool _isExit(string str, string[] strs)
+    private bool _isExist(string str, string[] strs)
     {
         for (int i = 0; i < strs.Length; i++)
         {
@@ -745,8 +743,8 @@ public class LinePhysics : MonoBehaviour {
         }
         if (_choicePen == 3)
         {
-	        float lenFarmYellow = _getLineLength();
-	        if (lenFarmYellow < 0f && _line != null)
+	        float len = _getLineLength();
+	        if (len < 0f && _line != null)
 	        {
 		        Destroy(_line.gameObject);
 	        }
@@ -759,7 +757,7 @@ public class LinePhysics : MonoBehaviour {
 		        }
 		        rb.constraints = RigidbodyConstraints2D.None;
 		        rb.isKinematic = false;
-		        rb.mass = lenFarmYellow * 0.001f * _line.LineThickness;
+		        rb.mass = len * 0.001f * _line.LineThickness;
 		        rb.drag = 1f;
 		        rb.angularDrag = 0.05f;
 		        rb.gravityScale = 1f;
@@ -812,8 +810,8 @@ public class LinePhysics : MonoBehaviour {
         }
         if (_choicePen == 2)
         {
-	        float lenFarmYellow = _getLineLength();
-	        if (lenFarmYellow < 0f && _line != null)
+	        float len = _getLineLength();
+	        if (len < 0f && _line != null)
 	        {
 		        Destroy(_line.gameObject);
 	        }
@@ -826,7 +824,7 @@ public class LinePhysics : MonoBehaviour {
 		        }
 		        rb.constraints = RigidbodyConstraints2D.None;
 		        rb.isKinematic = false;
-		        rb.mass = lenFarmYellow * 0.001f * _line.LineThickness;
+		        rb.mass = len * 0.001f * _line.LineThickness;
 		        rb.drag = 1f;
 		        rb.angularDrag = 0.05f;
 		        rb.gravityScale = 1f;
