@@ -671,10 +671,6 @@ public class LinePhysics : MonoBehaviour {
             else if (_line != null)
             {
                 var rb = _line.gameObject.GetComponent<Rigidbody2D>();
-                if (rb == null)
-                {
-                    rb = _line.gameObject.GetComponent<Rigidbody2D>();
-                }
                 rb.constraints = RigidbodyConstraints2D.None;
                 rb.isKinematic = false;
                 // Mass grows with area. A length of 200 at thickness 10 gives 200 * 10 * 0.001 =
@@ -713,10 +709,6 @@ public class LinePhysics : MonoBehaviour {
             else if (_lineRen != null)
             {
                 var rb = _lineRen.gameObject.GetComponent<Rigidbody2D>();
-                if (rb == null)
-                {
-                    rb = _lineRen.gameObject.GetComponent<Rigidbody2D>();
-                }
                 rb.constraints = RigidbodyConstraints2D.None;
                 rb.isKinematic = false;
                 // The LineRenderer pen is 1.2 times heavier per unit and has less drag (0.4).
@@ -751,10 +743,6 @@ public class LinePhysics : MonoBehaviour {
 	        else if (_line != null)
 	        {
 		        var rb = _line.gameObject.GetComponent<Rigidbody2D>();
-		        if (rb == null)
-		        {
-			        rb = _line.gameObject.GetComponent<Rigidbody2D>();
-		        }
 		        rb.constraints = RigidbodyConstraints2D.None;
 		        rb.isKinematic = false;
 		        rb.mass = len * 0.001f * _line.LineThickness;
@@ -818,10 +806,6 @@ public class LinePhysics : MonoBehaviour {
 	        else if (_line != null)
 	        {
 		        var rb = _line.gameObject.GetComponent<Rigidbody2D>();
-		        if (rb == null)
-		        {
-			        rb = _line.gameObject.GetComponent<Rigidbody2D>();
-		        }
 		        rb.constraints = RigidbodyConstraints2D.None;
 		        rb.isKinematic = false;
 		        rb.mass = len * 0.001f * _line.LineThickness;
