@@ -57,7 +57,7 @@ public class LevelMNGNgui : MonoBehaviour
     {
         foreach (_buttonCTl item in _levelList)
         {
-            GameObject newButton = Instantiate(_button)as GameObject;
+            GameObject newButton = Instantiate(_button);
             ButtonNgui button = newButton.GetComponent<ButtonNgui>();
             button.numLevel = (_levelList.IndexOf(item)+1);
             newButton.name = "Level "+ (_levelList.IndexOf(item) + 1);
@@ -148,7 +148,7 @@ public class LevelMNGNgui : MonoBehaviour
     {
         for (int i = 0; i < _numTranParent; i++)
         {
-            GameObject grid = Instantiate(_gird1) as GameObject;
+            GameObject grid = Instantiate(_gird1);
             grid.transform.SetParent(_tran);
             grid.transform.localScale = Vector3.one;
             grid.name = "Level" + i;

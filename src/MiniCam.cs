@@ -18,7 +18,7 @@ public class MiniCam : MonoBehaviour {
     
     public void _minCamMove(Vector3 posi) {
         // Fixed z of -200 keeps the camera in front of the scene.
-        _minCam.transform.localPosition = new Vector3(posi.x, posi.y, -200);
+        _minCam.localPosition = new Vector3(posi.x, posi.y, -200);
     }
     public void _minCamHide() {
         _minCam.gameObject.SetActive(false);

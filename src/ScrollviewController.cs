@@ -15,8 +15,8 @@ public class ScrollviewController : MonoBehaviour
     {
         // Sized once, so the number of pages under _tran must not change after Start.
         _dis = new float[_tran.childCount];
-        scrview.GetComponent<UIScrollView>().onDragStarted += StartDrag;
-        scrview.GetComponent<UIScrollView>().onDragFinished += OnDragEnd;
+        scrview.onDragStarted += StartDrag;
+        scrview.onDragFinished += OnDragEnd;
         scrview.GetComponent<UICenterOnChild>().onFinished += DoneSpring;
         _isLeave = false;
     }
@@ -100,7 +100,7 @@ public class ScrollviewController : MonoBehaviour
     {
         for (int i = 0; i < _tran.childCount; i++)
         {
-            _dis[i] = Mathf.Abs(_tranDefault.transform.position.x - _tran.GetChild(i).position.x);
+            _dis[i] = Mathf.Abs(_tranDefault.position.x - _tran.GetChild(i).position.x);
         }
 
         // Equal distances all match, so CenterOn is called for each and the last call wins.
@@ -170,7 +170,7 @@ public class ScrollviewController : MonoBehaviour
     {
         for (int i = 0; i < _tran.childCount; i++)
         {
-            _dis[i] = Mathf.Abs(_tranDefault.transform.position.x - _tran.GetChild(i).position.x);
+            _dis[i] = Mathf.Abs(_tranDefault.position.x - _tran.GetChild(i).position.x);
         }
 
         float minDis = Mathf.Min(_dis);
@@ -190,7 +190,7 @@ public class ScrollviewController : MonoBehaviour
     {
         for (int i = 0; i < _tran.childCount; i++)
         {
-            _dis[i] = Mathf.Abs(_tranDefault.transform.position.x - _tran.GetChild(i).position.x);
+            _dis[i] = Mathf.Abs(_tranDefault.position.x - _tran.GetChild(i).position.x);
         }
 
         float minDis = Mathf.Min(_dis);

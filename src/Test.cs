@@ -44,7 +44,7 @@ public class Test : MonoBehaviour
     {
         float nursePosY = transform.localPosition.y;
         float sizeY = (nursePosY - minY) / space;
-        _body.transform.localScale = new Vector3(1, sizeY, 1);
+        _body.localScale = new Vector3(1, sizeY, 1);
     }
     public IEnumerator _push(Rigidbody2D _r, Vector3 dir, int count, GameObject destroys, float time)
     {

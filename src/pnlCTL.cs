@@ -135,7 +135,7 @@ public class pnlCTL : MonoBehaviour {
             _etp.ResetToBeginning();
             _LineHint.SetActive(true);
             _txp.enabled = true;
-            GetComponent<GamePlayManager>().hint.GetComponent<UILabel>().text = GameLanguage.gameTexts.getText("Hintlbl2");
+            GetComponent<GamePlayManager>().hint.text = GameLanguage.gameTexts.getText("Hintlbl2");
         }
         else
         {
