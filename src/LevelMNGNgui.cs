@@ -32,7 +32,7 @@ public class LevelMNGNgui : MonoBehaviour
     {
         // Grids are created in Awake so they exist as children of _tran before _fillList parents
         // buttons into them in Start.
-        _createGird();
+        _createGrid();
     }
     void Start()
     {
@@ -144,7 +144,7 @@ public class LevelMNGNgui : MonoBehaviour
             PlayerPrefs.SetInt("Level" + newBut.numLevel, newBut._unlock);
         }
     }
-    void _createGird()
+    void _createGrid()
     {
         for (int i = 0; i < _numTranParent; i++)
         {

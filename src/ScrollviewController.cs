@@ -8,7 +8,7 @@ public class ScrollviewController : MonoBehaviour
     public Transform _tranDefault;
     float[] _dis;
     public UIScrollView scrview;
-    private bool _isLeave;
+    private bool _isPageSet;
 
     Vector3 _startPos;
     void Start()
@@ -18,14 +18,14 @@ public class ScrollviewController : MonoBehaviour
         scrview.onDragStarted += StartDrag;
         scrview.onDragFinished += OnDragEnd;
         scrview.GetComponent<UICenterOnChild>().onFinished += DoneSpring;
-        _isLeave = false;
+        _isPageSet = false;
     }
     private void Update()
     {
         // Runs once, on the first Update.
-        if (_isLeave == false)
+        if (_isPageSet == false)
         {
-            _isLeave = true;
+            _isPageSet = true;
             // Six levels per page, so NumStage = (LevelSelect - 1) / 6, e.g. level 13 gives 2;
             // levels up to 6 (0 included) give 0, and above 66 NumStage stays as it was.
             if (Func._instance.LevelSelect <= 6)

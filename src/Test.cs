@@ -42,8 +42,8 @@ public class Test : MonoBehaviour
     }
     void _setSpring()
     {
-        float nursePosY = transform.localPosition.y;
-        float sizeY = (nursePosY - minY) / space;
+        float posY = transform.localPosition.y;
+        float sizeY = (posY - minY) / space;
         _body.localScale = new Vector3(1, sizeY, 1);
     }
     public IEnumerator _push(Rigidbody2D _r, Vector3 dir, int count, GameObject destroys, float time)
